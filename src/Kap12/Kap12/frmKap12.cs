@@ -367,9 +367,43 @@ namespace Kap12
 			return ret;
 		}
 
+		/*
+		 * Kapitel 12 Listing 12.13 Dokument Variablen Demo
+		 */
 		private void Listing12_13_Click(object sender, System.EventArgs e)
 		{
 			DokumentVariablen_Demo();
+		}
+
+		private void DokumentVariablen_Demo()
+		{
+			Word.Document doc;
+			string sVariable = "DateinameLogoSW";
+			object oWert = "Logo_SW.wmf";
+			object oVariable2 = "AnzahlKopien";
+			object oWert2 = 1;
+
+			doc = WordDocumentAdd();
+
+			// neue Variablen hinzufuegen
+			doc.Variables.Add(sVariable, ref oWert);
+			doc.Variables.Add((string)oVariable2, ref oWert2);
+
+			// iterieren die Variablen
+			for (int i=1; i <= doc.Variables.Count; i++)
+			{
+				object index = i;
+				Word.Variable v = doc.Variables.Item(ref index);
+				MessageBox.Show(string.Format("Name\t{0}\nWert\t{1}", v.Name, v.Value));
+			}
+
+			// Variable loeschen
+			doc.Variables.Item(ref oVariable2).Delete();
+
+			doc.Saved = false;
+			doc = null;
+
+			MessageBox.Show("Fertig!");
 		}
 
 		private void TestTable(Microsoft.Office.Interop.Word.Document doc)

@@ -81,14 +81,12 @@ namespace Microsoft.Office.Interop.Word
 		public Table this[int Index] { get { return liste[Index - 1]; } }
 	}
 
+	// Der Platzhalter legt nie Tabellen an; eine Tabelle ohne Zellen ergibt leeren Text
 	public class Table
 	{
-		readonly List<string[]> zeilen = new List<string[]>();
-
 		public Range ConvertToText(ref object Separator, ref object NestedTables)
 		{
-			string trenner = (string)Separator;
-			return new Range { Text = string.Join("\r", zeilen.Select(z => string.Join(trenner, z))) };
+			return new Range { Text = "" };
 		}
 	}
 

@@ -42,7 +42,7 @@ namespace Kap12
 			return Meldungen(((Button)form.Controls[knopf]).PerformClick);
 		}
 
-		static Word.Application Word(frmKap12 form)
+		static Word.Application WordApp(frmKap12 form)
 		{
 			return (Word.Application)typeof(frmKap12).GetField("wdApp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
@@ -54,7 +54,7 @@ namespace Kap12
 			{
 				Assert.Equal("Kapitel 12 Code Beispiele", form.Text);
 				Assert.Equal(4, form.Controls.OfType<Button>().Count());
-				Assert.True(Word(form).Visible);
+				Assert.True(WordApp(form).Visible);
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace Kap12
 			{
 				Assert.Equal(new[] { "Name\tDateinameLogoSW\nWert\tLogo_SW.wmf", "Name\tAnzahlKopien\nWert\t1", "Fertig!" },
 					Druecke(form, "Listing12_13"));
-				Word.Variables variablen = Word(form).ActiveDocument.Variables;
+				Word.Variables variablen = WordApp(form).ActiveDocument.Variables;
 				object erste = 1;
 				Assert.Equal(1, variablen.Count);
 				Assert.Equal("DateinameLogoSW", variablen.Item(ref erste).Name);

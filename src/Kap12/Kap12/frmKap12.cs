@@ -281,13 +281,13 @@ namespace Kap12
 
 		private void CustomDocumentPropertyDelete(
 			Microsoft.Office.Interop.Word.Document doc, 
-			string index)
+			string propName)
 		{
 			object oCP = doc.CustomDocumentProperties;
 
 			Type oCPType = doc.CustomDocumentProperties.GetType();
 
-			object[] args = new object[]{index};
+			object[] args = new object[]{propName};
 			object oItem;
 			object[] args2 = new object[]{};
 
@@ -323,23 +323,23 @@ namespace Kap12
 			if (wdApp.Documents.Count > 0)
 			{
 				bool ret=false;
-				string stringValue="AnzahlKopien";
+				string eigenschaftName="AnzahlKopien";
 				string sOut="";
 				Word.Document doc;
 
 				doc = wdApp.ActiveDocument;
 
-				ret = DokumentEigenschaftVorhanden_CS(doc, stringValue);
+				ret = DokumentEigenschaftVorhanden_CS(doc, eigenschaftName);
             
-				sOut = "Die Dokumenteigenschaft " + stringValue + " ist im Dokument vorhanden: " + ret.ToString();
+				sOut = "Die Dokumenteigenschaft " + eigenschaftName + " ist im Dokument vorhanden: " + ret.ToString();
 
 				MessageBox.Show(sOut);
 
-				stringValue = "DateinameLogoSW";
+				eigenschaftName = "DateinameLogoSW";
 
-				ret = DokumentEigenschaftVorhanden_CS(doc, stringValue);
+				ret = DokumentEigenschaftVorhanden_CS(doc, eigenschaftName);
             
-				sOut = "Die Dokumenteigenschaft " + stringValue + " ist im Dokument vorhanden: " + ret.ToString();
+				sOut = "Die Dokumenteigenschaft " + eigenschaftName + " ist im Dokument vorhanden: " + ret.ToString();
 
 				MessageBox.Show(sOut);
 			}

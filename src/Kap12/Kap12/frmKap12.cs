@@ -412,12 +412,10 @@ namespace Kap12
 			{
 				Word.Table tab = doc.Tables[1];
 				object Missing = Type.Missing;
-				string conv;
 				object separator;
 				Word.Range rg;
 
-				conv = "\t";
-				separator = conv;
+				separator = "\t";
 				rg = tab.ConvertToText(ref separator, ref Missing);
 
 				MessageBox.Show(rg.Text);
